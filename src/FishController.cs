@@ -145,6 +145,7 @@ public class FishController : MonoBehaviour
         }
         else if (branchTaken)
         {
+            branch.SetActive(true);
             branchFire.SetActive(false);
         }
 

@@ -224,6 +224,7 @@ public class GameTests
         Assert.True(On("BranchFire"));
         fish.SendMessage("OnTriggerStay2D", Zone("Walking"));
         Assert.False(On("BranchFire"));
+        Assert.True(On("HeldBranch"));
     }
 
     [Fact]
