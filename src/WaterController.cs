@@ -43,7 +43,7 @@ public class WaterController : MonoBehaviour
         }
         // At full height the rain spawner on the Manager object and this script are removed, so
         // the level stays put.
-        if(transform.position.y == waterMax)
+        if(Mathf.Approximately(transform.position.y, waterMax))
         {
             Destroy(GameObject.FindGameObjectWithTag("Manager").GetComponent<RainSpawner>());
             Destroy(this);

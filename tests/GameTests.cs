@@ -120,8 +120,10 @@ public class GameTests
     [Fact]
     public void WaterRisesWithEachRainNeverPastItsTopWhereTheRainStops()
     {
-        Play();
         var water = Find("Water");
+        // A top that the rise's float steps reach only nearly
+        water.GetComponent<WaterController>().waterMax = 0.1f;
+        Play();
         Assert.Equal(-4, water.transform.position.y);
         Assert.False(On("Forest"));
         water.SendMessage("RaiseWater");
@@ -132,7 +134,7 @@ public class GameTests
         Host.Run(5);
         water.SendMessage("RaiseWater");
         Host.Frame();
-        Assert.Equal(0, water.transform.position.y);
+        Assert.Equal(0.1f, water.transform.position.y, 5);
         Assert.Null(Find("Manager").GetComponent<RainSpawner>());
         Assert.Null(water.GetComponent<WaterController>());
         Input.anyKeyDown = true;
