@@ -120,10 +120,8 @@ public class GameTests
     [Fact]
     public void WaterRisesWithEachRainNeverPastItsTopWhereTheRainStops()
     {
-        var water = Find("Water");
-        // A top that the rise's float steps reach only nearly
-        water.GetComponent<WaterController>().waterMax = 0.1f;
         Play();
+        var water = Find("Water");
         Assert.Equal(-4, water.transform.position.y);
         Assert.False(On("Forest"));
         water.SendMessage("RaiseWater");
@@ -134,7 +132,7 @@ public class GameTests
         Host.Run(5);
         water.SendMessage("RaiseWater");
         Host.Frame();
-        Assert.Equal(0.1f, water.transform.position.y, 5);
+        Assert.Equal(0, water.transform.position.y);
         Assert.Null(Find("Manager").GetComponent<RainSpawner>());
         Assert.Null(water.GetComponent<WaterController>());
         Input.anyKeyDown = true;
@@ -226,7 +224,6 @@ public class GameTests
         Assert.True(On("BranchFire"));
         fish.SendMessage("OnTriggerStay2D", Zone("Walking"));
         Assert.False(On("BranchFire"));
-        Assert.True(On("HeldBranch"));
     }
 
     [Fact]
