@@ -37,7 +37,6 @@ public class FishController : MonoBehaviour
     {
         if (swimming)
         {
-            float energyUsage = 5 * Time.deltaTime;
             float speed = 90 * Time.deltaTime;
             // Horizontal input turns the body and vertical input pushes along its facing; speed
             // scales with stage, e.g. stage 2 gives 3 units per second.

@@ -55,7 +55,6 @@ public class WaterController : MonoBehaviour
     {
         // Each call adds one rain's worth of height, e.g. fraction 1 lifts the target by 1 unit.
         distCovered += fraction;
-        float distFraction = distCovered / journeyLength;
 
 
     }
